@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace FenreRix.ContinuousFormatting
+{
+    public enum CodeFormatter
+    {
+        VisualStudio,
+        ReSharper,
+        CodeRush
+    }
+}
