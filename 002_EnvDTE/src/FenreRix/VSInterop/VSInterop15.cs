@@ -1,4 +1,6 @@
 using EnvDTE80;
+using System;
+using System.Runtime.InteropServices;
 
 namespace FenreRix.VSInterop
 {
@@ -22,6 +24,24 @@ namespace FenreRix.VSInterop
 		public event DocumentEventHandler DocumentClosing;
 
 		public event TextEditorLineChangedEventHandler TextEditorLineChanged;
+
+		public VSInterop15(object package)
+		{
+			dte = (package as IServiceProvider).GetService(typeof(Microsoft.VisualStudio.Shell.Interop.SDTE)) as DTE2;
+
+			events = dte.Events;
+			documentEvents = events[null];
+			textEditorEvents = events.get_TextEditorEvents(null);
+
+			// Embedded event interfaces can't be hooked directly; ComAwareEventInfo reaches the
+			// host's connection point, or the event itself on a managed object.
+			new ComAwareEventInfo(typeof(EnvDTE._dispDocumentEvents_Event), "DocumentOpened").AddEventHandler(
+				documentEvents, new EnvDTE._dispDocumentEvents_DocumentOpenedEventHandler(OnDocumentOpened));
+			new ComAwareEventInfo(typeof(EnvDTE._dispDocumentEvents_Event), "DocumentClosing").AddEventHandler(
+				documentEvents, new EnvDTE._dispDocumentEvents_DocumentClosingEventHandler(OnDocumentClosing));
+			new ComAwareEventInfo(typeof(EnvDTE._dispTextEditorEvents_Event), "LineChanged").AddEventHandler(
+				textEditorEvents, new EnvDTE._dispTextEditorEvents_LineChangedEventHandler(OnLineChanged));
+		}
 
 		private void OnDocumentOpened(EnvDTE.Document Document)
 		{
