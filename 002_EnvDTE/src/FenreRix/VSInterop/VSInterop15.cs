@@ -1,5 +1,6 @@
 using EnvDTE80;
 using System;
+using System.Reflection;
 using System.Runtime.InteropServices;
 
 namespace FenreRix.VSInterop
@@ -33,14 +34,24 @@ namespace FenreRix.VSInterop
 			documentEvents = events[null];
 			textEditorEvents = events.get_TextEditorEvents(null);
 
-			// Embedded event interfaces can't be hooked directly; ComAwareEventInfo reaches the
-			// host's connection point, or the event itself on a managed object.
-			new ComAwareEventInfo(typeof(EnvDTE._dispDocumentEvents_Event), "DocumentOpened").AddEventHandler(
-				documentEvents, new EnvDTE._dispDocumentEvents_DocumentOpenedEventHandler(OnDocumentOpened));
-			new ComAwareEventInfo(typeof(EnvDTE._dispDocumentEvents_Event), "DocumentClosing").AddEventHandler(
-				documentEvents, new EnvDTE._dispDocumentEvents_DocumentClosingEventHandler(OnDocumentClosing));
-			new ComAwareEventInfo(typeof(EnvDTE._dispTextEditorEvents_Event), "LineChanged").AddEventHandler(
-				textEditorEvents, new EnvDTE._dispTextEditorEvents_LineChangedEventHandler(OnLineChanged));
+			AddEventHandler(typeof(EnvDTE._dispDocumentEvents_Event), "DocumentOpened", documentEvents,
+				new EnvDTE._dispDocumentEvents_DocumentOpenedEventHandler(OnDocumentOpened));
+			AddEventHandler(typeof(EnvDTE._dispDocumentEvents_Event), "DocumentClosing", documentEvents,
+				new EnvDTE._dispDocumentEvents_DocumentClosingEventHandler(OnDocumentClosing));
+			AddEventHandler(typeof(EnvDTE._dispTextEditorEvents_Event), "LineChanged", textEditorEvents,
+				new EnvDTE._dispTextEditorEvents_LineChangedEventHandler(OnLineChanged));
+		}
+
+		/// <summary>
+		/// Embedded event interfaces can't be hooked directly: ComAwareEventInfo reaches the host's
+		/// connection point, and a managed event source takes the handler through its own event, as
+		/// ComAwareEventInfo would hand it on.
+		/// </summary>
+		private static void AddEventHandler(Type eventInterface, string eventName, object source, Delegate handler)
+		{
+			EventInfo eventInfo = Marshal.IsComObject(source) ? new ComAwareEventInfo(eventInterface, eventName) :
+				eventInterface.GetEvent(eventName);
+			eventInfo.AddEventHandler(source, handler);
 		}
 
 		private void OnDocumentOpened(EnvDTE.Document Document)
