@@ -78,8 +78,6 @@ namespace VisualStudioStandIn
 			return document.TextDocument.Proxy;
 		}
 
-		public int Line => line;
-
 		public int LineLength => document.Lines[line - 1].Length;
 
 		public int LineCharOffset => Math.Min(column, LineLength + 1);

@@ -15,7 +15,7 @@ namespace VisualStudioStandIn
 			commands = new CommandsObject(this);
 		}
 
-		public string Version { get; set; }
+		public string Version { get; }
 
 		public StandInDocument Active;
 

@@ -29,7 +29,7 @@ namespace EnvDTE
 
 	/// <summary>
 	/// An embedded event interface names its source interface twice, as the provider class can't
-	/// be embedded; handlers are attached through ComAwareEventInfo.
+	/// be embedded; VSInterop15 attaches handlers through ComAwareEventInfo to a COM source.
 	/// </summary>
 	[ComEventInterface(typeof(_dispDocumentEvents), typeof(_dispDocumentEvents))]
 	[TypeIdentifier("80cc9f66-e7d8-4ddd-85b6-d9e6cd0e93e2", "EnvDTE._dispDocumentEvents_Event")]
