@@ -14,7 +14,7 @@ namespace KeyProcessor
         }
 
         /// <summary>
-        /// Reads the scalar as a decimal integer, matching ToString, despite the variable name.
+        /// Reads the scalar as a decimal integer, matching ToString.
         /// </summary>
         public PrivateKey(string s)
         {
@@ -29,8 +29,8 @@ namespace KeyProcessor
                 ps.H,
                 ps.GetSeed());
 
-            BigInteger privateKeyHex = new BigInteger(s);
-            key = new ECPrivateKeyParameters(privateKeyHex, ecspec);
+            BigInteger privateKeyValue = new BigInteger(s);
+            key = new ECPrivateKeyParameters(privateKeyValue, ecspec);
         }
 
         public override string ToString()

@@ -24,18 +24,16 @@ namespace KeyProcessor
         /// </summary>
         public PublicKey(string s)
         {
-            string[] qbits;
+            string[] coordinates;
 
-            string hexValue = s; 
-
-            qbits = hexValue.Split(' ');
+            coordinates = s.Split(' ');
 
             X9ECParameters ps = CustomParameters.ECP();
             
             // The cast holds because the named curve is a prime-field curve.
             FpCurve curve = (FpCurve) ps.Curve;
-            ECFieldElement q1x = new FpFieldElement(curve.Q, new BigInteger(qbits[0]));
-            ECFieldElement q1y = new FpFieldElement(curve.Q, new BigInteger(qbits[1]));
+            ECFieldElement q1x = new FpFieldElement(curve.Q, new BigInteger(coordinates[0]));
+            ECFieldElement q1y = new FpFieldElement(curve.Q, new BigInteger(coordinates[1]));
             ECPoint q = new FpPoint(curve, q1x, q1y);
 
             // The rebuilt point is not checked here to lie on the curve.
