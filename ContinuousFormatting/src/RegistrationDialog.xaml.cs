@@ -55,15 +55,15 @@ public partial class RegistrationDialog : Window
 		}
 	}
 
-	private void ButtonOrder_Click(object sender, RoutedEventArgs e)
+	private void ButtonOrder_Click(object sender, RoutedEventArgs a)
 	{
 		try
 		{
 			Process.Start("https://www.formatting-tools.example/continuous-formatting/#registration");
 		}
-		catch (Exception a)
+		catch (Exception e)
 		{
-			ExceptionHandler.UnhandledException(a);
+			ExceptionHandler.UnhandledException(e);
 		}
 	}
 
